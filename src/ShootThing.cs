@@ -17,11 +17,7 @@ public class ShootThing : MonoBehaviour
     public void ShootIt()
     {
         bullet = Instantiate(bulletPrefab, transform.position, transform.rotation);
-        Invoke("EndShoot", 10f);
-    }
-    private void EndShoot()
-    {
-        Destroy(bullet.gameObject);
+        Destroy(bullet, 10f);
     }
 
 
