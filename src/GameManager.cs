@@ -125,7 +125,8 @@ public class GameManager : MonoBehaviour
         SceneManager.LoadScene(0);
     }
     /// <summary>
-    /// Disabling stops each script's Update. An enemy's Rigidbody keeps the velocity last set.
+    /// Disabling stops each script's Update. An enemy's Rigidbody is halted too, and its Update
+    /// sets the velocity again once it runs.
     /// </summary>
     private void StopTheEnemies()
     {
@@ -134,6 +135,7 @@ public class GameManager : MonoBehaviour
         foreach (EnemyControl enemy in listOfEnemies)
         {
             enemy.enabled = false;
+            enemy.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
         }
         foreach (BossControl Boss in listOfBosses)
         {

@@ -20,9 +20,11 @@ public class Health : MonoBehaviour
         }
         set
         {
-            // Held in 0..125, so overhealing is lost; for example, 120 + 20 gives 125.
+            // Held in 0..125, so overhealing is lost; for example, 120 + 20 gives 125. Only the
+            // hit that reaches 0 kills, as the player stays until the end of the frame.
+            float before = _HealthPoints;
             _HealthPoints = Mathf.Clamp(value,0,125);
-            if(_HealthPoints <=0)
+            if(_HealthPoints <=0 && before > 0)
             {
                 Die();
             }

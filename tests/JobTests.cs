@@ -118,7 +118,11 @@ public class JobTests
         Assert.False(Player().GetComponent<test>().enabled);
         Run("wait 3");
         Assert.True(Player().GetComponent<test>().enabled);
-        Player().GetComponent<Health>().HealthPoints = 0;
+        // Two hits in one step are one death.
+        health = Player().GetComponent<Health>();
+        health.TakeDamage(125);
+        health.TakeDamage(1);
+        Assert.Equal("Lives: 1", Get<TMP_Text>("LivesText").text);
         Run("wait 0.02");
         Player().GetComponent<Health>().HealthPoints = 0;
         Run("wait 2.98");
@@ -194,6 +198,10 @@ public class JobTests
         Run("wait 0.02");
         Assert.Equal(2, body.velocity.x);
         Assert.InRange(body.transform.position.x, 8f, 8.5f);
+        Player().GetComponent<Health>().HealthPoints = 0;
+        Vector3 stopped = body.transform.position;
+        Run("wait 1");
+        Assert.Equal(stopped, body.transform.position);
     }
 
     [Fact]
