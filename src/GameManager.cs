@@ -68,7 +68,7 @@ public class GameManager : MonoBehaviour
                 Invoke("GameOver", 3f);
             }
         curPlayer.GetComponent<test>().enabled = false;
-        ItsOwnFunction();
+        RestartTheCountdown();
     }
 
     private void Update()
@@ -86,7 +86,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Shows the start canvas and lives count again, then restarts the countdown.
     /// </summary>
-    private void ItsOwnFunction()
+    private void RestartTheCountdown()
     {
         gameStartCanvas.enabled = true;
         numberLives.text = "Lives: " + _lives.ToString();
