@@ -59,7 +59,7 @@ public class BossControl : MonoBehaviour
         }
 
         // Only horizontal distance counts; height difference is ignored.
-        float distance_ToPlayer = _player.transform.position.x - transform.position.x;
+        float distanceToPlayer = _player.transform.position.x - transform.position.x;
 
         if (curBoss == null)
         {
@@ -81,21 +81,21 @@ public class BossControl : MonoBehaviour
             // bossOffset is the sight range. Inside attackRange the boss throws; otherwise it
             // walks toward the player. If attackRange is not below bossOffset, the boss never
             // walks.
-            if(Mathf.Abs(distance_ToPlayer) <= bossOffset)
+            if(Mathf.Abs(distanceToPlayer) <= bossOffset)
             {
-                if(Mathf.Abs(distance_ToPlayer) <= attackRange)
+                if(Mathf.Abs(distanceToPlayer) <= attackRange)
                 {
                     if (!isThrowing)
                     {
                         // Sign picks the side. For example, a player 3 units left with rockSpeed 6
                         // gives -6.
-                        float dir = Mathf.Sign(distance_ToPlayer) * rockSpeed;
+                        float dir = Mathf.Sign(distanceToPlayer) * rockSpeed;
                         StartCoroutine(ThrowBoulder(dir));
                     }
                 }
                 else
                 {
-                    if (distance_ToPlayer > 0)
+                    if (distanceToPlayer > 0)
                     {
                         BossMoveRight();
                     }
@@ -122,17 +122,11 @@ public class BossControl : MonoBehaviour
 
     private void BossMoveLeft()
     {
-        Vector3 leftMoveVector = Vector3.left;
-        float time = Time.deltaTime;
-        Vector3 returnVector = leftMoveVector * time * bossSpeed;
-        transform.Translate(returnVector);
+        transform.Translate(Vector3.left * Time.deltaTime * bossSpeed);
     }
     private void BossMoveRight()
     {
-        Vector3 leftMoveVector = Vector3.right;
-        float time = Time.deltaTime;
-        Vector3 returnVector = leftMoveVector * time * bossSpeed;
-        transform.Translate(returnVector);
+        transform.Translate(Vector3.right * Time.deltaTime * bossSpeed);
     }
     private void BossStandStill()
     {
