@@ -8,14 +8,14 @@ using UnityEngine;
 /// </summary>
 public class Damage : MonoBehaviour
 {
-    Health H;
+    Health health;
     public float DamagePoints=10;
     private bool canTakeDamage=true;
     public int coolDown;
     private void OnCollisionEnter2D(Collision2D other)
     {
-        H = other.gameObject.GetComponent<Health>();
-        if (H == null)
+        health = other.gameObject.GetComponent<Health>();
+        if (health == null)
         {
             return;
         }
@@ -34,8 +34,8 @@ public class Damage : MonoBehaviour
     IEnumerator TakeDamage()
     {
         Debug.Log("Coroutine Started");
-        Debug.Log(H.HealthPoints);
-        H.HealthPoints -= DamagePoints * Time.deltaTime;
+        Debug.Log(health.HealthPoints);
+        health.HealthPoints -= DamagePoints * Time.deltaTime;
         yield return new WaitForSeconds(coolDown);
         canTakeDamage = true;
     }

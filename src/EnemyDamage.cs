@@ -7,14 +7,14 @@ using UnityEngine;
 /// </summary>
 public class EnemyDamage : MonoBehaviour
 {
-    EnemyHealth EH;
+    EnemyHealth enemyHealth;
     public float DamagePoints=10;
     private bool canTakeDamage = true;
     public int coolDown;
     private void OnCollisionEnter2D(Collision2D other)
     {
-        EH = other.gameObject.GetComponent<EnemyHealth>();
-        if (EH == null)
+        enemyHealth = other.gameObject.GetComponent<EnemyHealth>();
+        if (enemyHealth == null)
         {
             return;
         }
@@ -33,8 +33,8 @@ public class EnemyDamage : MonoBehaviour
     IEnumerator TakeDamage()
     {
         Debug.Log("Coroutine Started");
-        Debug.Log(EH.HealthPoints);
-        EH.HealthPoints -= DamagePoints * Time.deltaTime;
+        Debug.Log(enemyHealth.HealthPoints);
+        enemyHealth.HealthPoints -= DamagePoints * Time.deltaTime;
         yield return new WaitForSeconds(coolDown);
         canTakeDamage = true;
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ShootThing : MonoBehaviour
 {
-    //one way shootign
+    //one way shooting
     public float xShootDist;
     public float yShootDist;
     private GameObject _player;
@@ -24,16 +24,16 @@ public class ShootThing : MonoBehaviour
     /// <summary>
     /// Only the Player tag arms it. Leaving before Update runs cancels the shot.
     /// </summary>
-    private void OnTriggerEnter2D(Collider2D bob)
+    private void OnTriggerEnter2D(Collider2D other)
     {
-        if (bob.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             canShoot = true;
         }
     }
-    private void OnTriggerExit2D(Collider2D bob)
+    private void OnTriggerExit2D(Collider2D other)
     {
-        if (bob.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             canShoot = false;
         }
